@@ -16,6 +16,7 @@ public static class Commands
 		Host.RegisterScene("GamePlayScene", GameScene.Build);
 		Application.LoadLevel("MainMenuScene");
 		Host.Frame();
+		Host.Frame();
 	}
 
 	public static void Run(string line)

@@ -36,12 +36,12 @@ static class Play
 	}
 
 	/// <summary>
-	/// A fresh launch: the menu is loaded and has run its first frame.
+	/// A fresh launch: the menu is loaded and started.
 	/// </summary>
 	public static string Launch(params string[] commands)
 	{
 		Fresh();
-		return Run(new[] { "wait 0.02" }.Concat(commands).ToArray(), Commands.Start);
+		return Run(commands, Commands.Start);
 	}
 
 	/// <summary>
