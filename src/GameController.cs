@@ -141,7 +141,8 @@ public class GameController : MonoBehaviour {
 		hasShownRecordDriftNotification = false;
 		canAwardSpeedBonus = true;
 		canAwardDoubleSpeedBonus = true;
-		canAwardSpeedBonus = true;
+		canAwardBigJumpBonus = true;
+		canAwardJumpBonus = true;
 		achLabelShowCount = 0;
 		
 		// Each source is added to the main camera, so sounds play at the listener rather than in

@@ -35,6 +35,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static string pendingScene;
 		internal static double now;
 		internal static bool inFixedUpdate;
@@ -185,11 +186,15 @@ namespace UnityEngine
 
 		static MethodInfo Find(Type type, string name, bool withValue)
 		{
-			for (Type t = type; t != null; t = t.BaseType)
-				foreach (MethodInfo m in t.GetMethods(Flags))
-					if (m.Name == name && m.GetParameters().Length == (withValue ? 1 : 0))
-						return m;
-			return withValue ? Find(type, name, false) : null;
+			string key = type.FullName + "." + name + withValue;
+			MethodInfo found;
+			if (!methods.TryGetValue(key, out found))
+			{
+				for (Type t = type; t != null && found == null; t = t.BaseType)
+					found = t.GetMethods(Flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (withValue ? 1 : 0));
+				methods[key] = found = found ?? (withValue ? Find(type, name, false) : null);
+			}
+			return found;
 		}
 
 		static bool Active(Component c)
