@@ -11,6 +11,7 @@ static class Build
 		GameObject made = new GameObject(name);
 		if (parent)
 			made.transform.parent = parent.transform;
+		made.transform.localPosition = Vector3.zero;
 		if (tag != null)
 			made.tag = tag;
 		made.SetActive(active);

@@ -164,16 +164,15 @@ public class FlyingObject : MonoBehaviour {
                 particleEffects.SetActive(true);
             }
 
-            // The path and the sound start only on the first Fly. Later calls after a stop do not
-            // restart movement.
+            // The spline is looked up once; the path and the sound start on every flight.
             if (spline == null)
             {
                 spline = this.GetComponent<SWS.splineMove>();
-                spline.StartMove();
-
-                this.GetComponent<AudioSource>().volume = 0.3f;
-                this.GetComponent<AudioSource>().Play();
             }
+            spline.StartMove();
+
+            this.GetComponent<AudioSource>().volume = 0.3f;
+            this.GetComponent<AudioSource>().Play();
 
             if (animator)
             {
