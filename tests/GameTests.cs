@@ -3,12 +3,6 @@ using Xunit;
 
 public class GameTests
 {
-	static string Run(string mode, params string[] commands)
-	{
-		Play.Launch("send MainMenu " + mode + "Pressed", "wait 0.3");
-		return Play.Run(commands);
-	}
-
 	[Fact]
 	public void RunStartSetsUpTheHudForTheMode()
 	{
@@ -23,18 +17,18 @@ public class GameTests
 		Assert.False(GameObject.Find("HalfHelis") || GameObject.Find("HalfPlanes"));
 		Assert.Contains("sound: backgroundClip2", Play.Run("send HUD RestartPressed", "wait 0.1"));
 
-		Run("Helicopters");
+		Play.Mode("Helicopters");
 		Assert.Equal("Helicopters Hit: 0", Play.Text("CounterLabel"));
 		Assert.Equal("Time: 2:29", Play.Text("TimeLabel"));
 		Assert.False(GameObject.Find("Planes"));
 		Assert.True(GameObject.Find("HalfHelis"));
-		Run("Planes");
+		Play.Mode("Planes");
 		Assert.Equal("Planes Hit: 0", Play.Text("CounterLabel"));
 		Assert.False(GameObject.Find("Helis"));
-		Run("Score");
+		Play.Mode("Score");
 		Assert.Equal("Cash Earned: $0", Play.Text("CounterLabel"));
 		Assert.Equal("Max Cash: $0", Play.Text("RecordLabel"));
-		Run("FreePlay");
+		Play.Mode("FreePlay");
 		Assert.Null(Play.Text("CounterLabel") ?? Play.Text("RecordLabel") ?? Play.Text("TimeLabel"));
 		Assert.False(GameObject.Find("NormalObjects"));
 	}
@@ -42,7 +36,7 @@ public class GameTests
 	[Fact]
 	public void DrivingShowsSpeedAndDistanceAndPaysSpeedBonusesRearmedBelow150()
 	{
-		string bonus = Run("Barrels", "drive 180", "wait 1");
+		string bonus = Play.Mode("Barrels", "drive 180", "wait 1");
 		Assert.Equal("180 km/h", Play.Text("SpeedLabel"));
 		Assert.Equal("0.1 km", Play.Text("DistanceLabel"));
 		Assert.Equal("$ 100", Play.Text("CashLabel"));
@@ -60,7 +54,7 @@ public class GameTests
 	[Fact]
 	public void TimerCountsDownAndEndsTheRun()
 	{
-		Run("Barrels", "wait 0.7");
+		Play.Mode("Barrels", "wait 0.7");
 		Assert.Equal("Time: 1:59", Play.Text("TimeLabel"));
 		bool paused = false;
 		GameController.SharedController().GamePaused += () => paused = true;
@@ -77,7 +71,7 @@ public class GameTests
 	[Fact]
 	public void StuntsShowRecordsAndPayBonusesAndPayouts()
 	{
-		Run("Barrels", "jump 200", "wait 1");
+		Play.Mode("Barrels", "jump 200", "wait 1");
 		Assert.Null(Play.Text("MsgLabel"));
 		string jump = Play.Run("jump 160 front 2");
 		Assert.Equal("Jump: 160 m\nFront Flip x2", Play.Text("MsgLabel"));
@@ -106,7 +100,7 @@ public class GameTests
 	{
 		int[] flips = { 0, 1, 2, 3, 4, 6 };
 		int[] pays = { 0, 50, 100, 200, 400, 1000 };
-		Run("FreePlay", "wait 1", "jump 99", "land");
+		Play.Mode("FreePlay", "wait 1", "jump 99", "land");
 		int cash = 36;
 		Assert.Equal("$ " + cash, Play.Text("CashLabel"));
 		Play.Run("jump 100", "land");
@@ -125,7 +119,7 @@ public class GameTests
 	[Fact]
 	public void ScoreModeCountsCashAsScore()
 	{
-		string won = Run("Score", "drive 190", "wait 1", "jump 120", "land");
+		string won = Play.Mode("Score", "drive 190", "wait 1", "jump 120", "land");
 		Assert.Equal("Cash Earned: $198", Play.Text("CounterLabel"));
 		Assert.Equal("Max Cash: $198", Play.Text("RecordLabel"));
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(won, "victoryClip"));
@@ -136,7 +130,7 @@ public class GameTests
 	[Fact]
 	public void HudButtonsPauseResumeRepairResetAndLeave()
 	{
-		Run("Barrels");
+		Play.Mode("Barrels");
 		GameObject.Find("Car").transform.localEulerAngles = new Vector3(0f, 0f, 90f);
 		string paused = Play.Run("send HUD PausePressed", "send HUD PausePressed", "send HUD RepairPressed", "send HUD ResetPressed", "send HUD ChangeCameraAngle", "wait 1");
 		Assert.Equal(0f, Time.timeScale);
@@ -164,7 +158,7 @@ public class GameTests
 	[Fact]
 	public void RunStatsAreSavedOnRestartAndQuitAndShownInTheMenu()
 	{
-		Run("Barrels", "drive 200", "wait 1.5", "drive 0", "jump 130", "land", "send HUD RestartPressed", "wait 0.7", "drift 80", "land", "send HUD QuitPressed", "wait 0.1");
+		Play.Mode("Barrels", "drive 200", "wait 1.5", "drive 0", "jump 130", "land", "send HUD RestartPressed", "wait 0.7", "drift 80", "land", "send HUD QuitPressed", "wait 0.1");
 		Play.Run("send CarSelection CarStatsPressed");
 		Assert.Equal("Top Speed: 200 km/h", Play.Text("TopSpeedText"));
 		Assert.Equal("Best Jump: 130 m", Play.Text("CarBestJumpText"));

@@ -45,6 +45,15 @@ static class Play
 	}
 
 	/// <summary>
+	/// A fresh launch that starts a run with the menu's mode button, then runs the commands.
+	/// </summary>
+	public static string Mode(string mode, params string[] commands)
+	{
+		Launch("send MainMenu " + mode + "Pressed", "wait 0.3");
+		return Run(commands);
+	}
+
+	/// <summary>
 	/// Runs the commands and returns what they printed.
 	/// </summary>
 	public static string Run(params string[] commands)

@@ -4,12 +4,6 @@ using Xunit;
 
 public class TargetTests
 {
-	static string Run(string mode, params string[] commands)
-	{
-		Play.Launch("send MainMenu " + mode + "Pressed", "wait 0.3");
-		return Play.Run(commands);
-	}
-
 	static GameObject Find(string name)
 	{
 		foreach (GameObject g in Host.Objects)
@@ -26,7 +20,7 @@ public class TargetTests
 	[Fact]
 	public void BarrelsExplodeCountOnceAndHideOffScreenOnceSettled()
 	{
-		string hits = Run("Barrels", "hit GasBarrel1", "hit GasBarrel1", "hit Crate1");
+		string hits = Play.Mode("Barrels", "hit GasBarrel1", "hit GasBarrel1", "hit Crate1");
 		Assert.Equal("Barrels Hit: 1", Play.Text("CounterLabel"));
 		Assert.Equal("Max Hit: 1", Play.Text("RecordLabel"));
 		Assert.Equal(3, Count(hits, "sound: thud"));
@@ -49,11 +43,11 @@ public class TargetTests
 	[Fact]
 	public void HelicoptersAndPlanesFlyPayWhenHitAndCountInTheirOwnMode()
 	{
-		Run("Barrels", "hit Huey", "hit Plane1");
+		Play.Mode("Barrels", "hit Huey", "hit Plane1");
 		Assert.Equal("Barrels Hit: 0", Play.Text("CounterLabel"));
 		Assert.Equal("$ 1000", Play.Text("CashLabel"));
 
-		Run("Helicopters");
+		Play.Mode("Helicopters");
 		float x = Find("Huey").transform.position.x;
 		string hit = Play.Run("wait 0.1", "hit Huey", "hit Huey");
 		Assert.Equal(x + 4f, Find("Huey").transform.position.x, 1);
@@ -66,14 +60,14 @@ public class TargetTests
 		Play.Run("wait 0.5");
 		Assert.False(GameObject.Find("Huey"));
 
-		Run("Planes", "hit Plane2");
+		Play.Mode("Planes", "hit Plane2");
 		Assert.Equal("Planes Hit: 1", Play.Text("CounterLabel"));
 	}
 
 	[Fact]
 	public void AWaveCompletesWhenEachHasArrivedOrBeenRemovedAndFliesAgain()
 	{
-		Run("Barrels");
+		Play.Mode("Barrels");
 		FlyController wave = Find("HeliWave").GetComponent<FlyController>();
 		int completed = 0;
 		wave.FlightComplete += count => completed = count;
@@ -96,7 +90,7 @@ public class TargetTests
 	[Fact]
 	public void LootAndRocketsPayOnceAndStayHiddenInLaterRuns()
 	{
-		string loot = Run("Barrels", "hit Loot1", "hit Loot1", "hit Rocket1", "hit Rocket1");
+		string loot = Play.Mode("Barrels", "hit Loot1", "hit Loot1", "hit Rocket1", "hit Rocket1");
 		Assert.Equal(1, Count(loot, "sound: coin"));
 		Assert.Equal("$ 700", Play.Text("CashLabel"));
 		Assert.True(Find("Rocket1").GetComponent<Rigidbody>().isKinematic);
@@ -113,7 +107,7 @@ public class TargetTests
 	[Fact]
 	public void TrafficDropsOffItsPathWhenHitAndReturnsUprightOffScreen()
 	{
-		Run("Barrels", "wait 1");
+		Play.Mode("Barrels", "wait 1");
 		GameObject car = Find("TrafficCar1");
 		Vector3 hit = car.transform.position;
 		Play.Run("hit TrafficCar1", "zone KinematicZone TrafficCar1 exit");
@@ -130,7 +124,7 @@ public class TargetTests
 	[Fact]
 	public void LightsSwitchLampsAndCarAndAHitLampStaysDark()
 	{
-		Run("Barrels", "hit LampPost2", "send GameController LightsOn");
+		Play.Mode("Barrels", "hit LampPost2", "send GameController LightsOn");
 		Assert.True(GameObject.Find("LampPost1Light") && GameObject.Find("Lights"));
 		Assert.False(GameObject.Find("LampPost2Light"));
 		Assert.Same(Resources.Load("Materials/roadsK"), Find("LampPost2").GetComponent<MeshRenderer>().material);
@@ -142,7 +136,7 @@ public class TargetTests
 	[Fact]
 	public void EnvTriggersSwitchTheCityOncePerChange()
 	{
-		Run("Barrels");
+		Play.Mode("Barrels");
 		int events = 0;
 		Find("EnvOff").GetComponent<EnvTrigger>().EnvInvisible += () => events++;
 		Find("EnvOn").GetComponent<EnvTrigger>().EnvVisible += () => events += 10;
@@ -156,7 +150,7 @@ public class TargetTests
 	[Fact]
 	public void FreePlayRunsThePracticeRoundToItsEnd()
 	{
-		string round = Run("FreePlay", "wait 12");
+		string round = Play.Mode("FreePlay", "wait 12");
 		Assert.Null(Play.Text("TimeLabel") ?? Play.Text("CounterLabel"));
 		Assert.Equal("Helicopters", Play.Text("HeliLabel"));
 		Play.Run("wait 12");
@@ -181,7 +175,7 @@ public class TargetTests
 	[Fact]
 	public void AdCheckCountsDownThenShowsTheInterstitialAndPauses()
 	{
-		Run("Barrels");
+		Play.Mode("Barrels");
 		int closed = 0;
 		AdManager.InterstialShownComplete += () => closed++;
 		Assert.True(GameController.SharedController().CheckForAds());
@@ -197,7 +191,7 @@ public class TargetTests
 	[Fact]
 	public void EffectsExpireSpinAndBlink()
 	{
-		Run("Barrels", "hit Rocket1", "wait 1");
+		Play.Mode("Barrels", "hit Rocket1", "wait 1");
 		Assert.True(GameObject.Find("RocketFlame"));
 		Play.Run("wait 2.5");
 		Assert.False(Find("RocketFlame").activeSelf);
