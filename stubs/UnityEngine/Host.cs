@@ -270,7 +270,6 @@ namespace UnityEngine
 			c.gameObject.components.Remove(c);
 			components.Remove(c);
 			invokes.RemoveAll(i => ReferenceEquals(i.target, c));
-			routines.RemoveAll(r => ReferenceEquals(r.owner, c));
 		}
 
 		/// <summary>
