@@ -126,12 +126,11 @@ public static class Controller
 	}
 	
 	/// <summary>
-	/// The key concatenates car, loot id and value without separators, so car 1, id 12 and car 11,
-	/// id 2 map to the same key. Any non-zero stored value counts as collected.
+	/// The key joins car, loot id and value with separators. Any non-zero stored value counts as collected.
 	/// </summary>
 	public static bool IsLootCollected(int lootId, int lootVal)
 	{
-		int val = GetValue(lootKey + carNumber + lootId + lootVal);
+		int val = GetValue(lootKey + carNumber + "_" + lootId + "_" + lootVal);
 		
 		if (val == 0)
 		{
@@ -144,13 +143,13 @@ public static class Controller
 	public static void CollectLoot(int lootId, int lootVal)
 	{
 		// Only non-zero matters to the readers; the exact number carries no meaning.
-		SetValue(lootKey + carNumber + lootId + lootVal, 1241);
+		SetValue(lootKey + carNumber + "_" + lootId + "_" + lootVal, 1241);
 	}
 
 
 	public static bool IsRocketHit(int rocketId)
 	{
-        int val = GetValue(rocketKey + carNumber + rocketId);
+        int val = GetValue(rocketKey + carNumber + "_" + rocketId);
 		
 		if (val == 0)
 		{
@@ -162,7 +161,7 @@ public static class Controller
 	
 	public static void HitRocket(int rocketId)
 	{
-        SetValue(rocketKey + carNumber + rocketId, 1241);
+        SetValue(rocketKey + carNumber + "_" + rocketId, 1241);
 	}
 
 

@@ -730,6 +730,8 @@ public class GameController : MonoBehaviour {
 		heliLabel.gameObject.SetActive(true);
 		// Four more blinks after the first 0.5 s.
 		heliShowCounter = 4;
+		CancelInvoke ("HideHeliLabel");
+		CancelInvoke ("ShowHeliCounter");
 		Invoke ("HideHeliLabel", 0.5f);
 	}
 	

@@ -74,10 +74,10 @@ public class LampPost : MonoBehaviour {
 	/// </summary>
 	void OnBecameVisible() {
 		if (light) {
-			if (light.activeSelf && GetComponent<MeshRenderer>().material != litMaterial) {
+			if (light.activeSelf && GetComponent<MeshRenderer>().sharedMaterial != litMaterial) {
 				GetComponent<MeshRenderer>().material = litMaterial;
 			}
-			else if (!light.activeSelf && GetComponent<MeshRenderer>().material != normalMaterial) {
+			else if (!light.activeSelf && GetComponent<MeshRenderer>().sharedMaterial != normalMaterial) {
 				GetComponent<MeshRenderer>().material = normalMaterial;
 			}
 		}

@@ -50,6 +50,14 @@ namespace UnityEngine
 		bool visible = true;
 
 		/// <summary>
+		/// The material itself; this stand-in never copies a material, so it is the same as material.
+		/// </summary>
+		public Material sharedMaterial
+		{
+			get { return material; }
+		}
+
+		/// <summary>
 		/// Set by the host; a change sends OnBecameVisible or OnBecameInvisible to the object.
 		/// </summary>
 		public bool isVisible
