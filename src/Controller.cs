@@ -211,8 +211,7 @@ public static class Controller
 	/// </summary>
 	public static void UpdateRecordJump(int val)
 	{
-        int carNum = carNumber;
-        SetValue(recordJumpKey + carNum, val);
+        SetValue(recordJumpKey + carNumber, val);
 	}
 
 	/// <summary>
@@ -229,8 +228,7 @@ public static class Controller
 	
 	public static void UpdateRecordDrift(int val)
 	{
-        int carNum = carNumber;
-        SetValue(recordDriftKey + carNum, val);
+        SetValue(recordDriftKey + carNumber, val);
 	}
 
 	public static void UpdateTotalDrift(int val)
@@ -245,8 +243,7 @@ public static class Controller
 	
 	public static void UpdateRecordSpeed(int val)
 	{
-        int carNum = carNumber;
-        SetValue(recordSpeedKey + carNum, val);
+        SetValue(recordSpeedKey + carNumber, val);
 	}
 	
 	public static void UpdateTotalDistance(int val)

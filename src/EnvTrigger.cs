@@ -48,7 +48,7 @@ public class EnvTrigger : MonoBehaviour {
         {
             envToControl.gameObject.SetActive(this.enablesEnv);
 
-            if ((traffic) != null)
+            if (traffic != null)
             {
                 traffic.SetActive(this.enablesEnv);
             }

@@ -254,7 +254,7 @@ public class GameController : MonoBehaviour {
 			if (time > 0f) {
 				// Timed modes only. Once time reaches zero, ShowGameOver is called every frame;
 				// its activeSelf check makes repeats do nothing.
-				time -= Time.deltaTime * 1f;
+				time -= Time.deltaTime;
 				// Example: time 125.7 gives 2 minutes and 5 seconds, shown as "2:05".
 				int mins = (int)time / 60;
 				int secs = (int)time % 60;

@@ -85,23 +85,17 @@ public static class KTPlayerPrefs {
 	/// differ between runtimes.
 	/// </summary>
 	static string GetKey(string key) {
-		string k = string.Empty;
-		k = string.Empty + key.GetHashCode() + key;
-		return k;
+		return string.Empty + key.GetHashCode() + key;
 	}
 	
 	/// <summary>
 	/// Stored as "hash$value"; only the part after '$' is read back.
 	/// </summary>
 	static string GetValue(int val) {
-		string v = string.Empty;
-		v = string.Empty + val.GetHashCode() + "$" + val;
-		return v;
+		return string.Empty + val.GetHashCode() + "$" + val;
 	}
 	
 	static string GetLongValue(long val) {
-		string v = string.Empty;
-		v = string.Empty + val.GetHashCode() + "$" + val;
-		return v;
+		return string.Empty + val.GetHashCode() + "$" + val;
 	}
 }

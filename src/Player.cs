@@ -8,8 +8,6 @@ public class Player : MonoBehaviour
 	private VehicleParent vehicleParent;
 	private Vector3 myLastPos;
 
-	public Player(){}
-
 	void Start ()
 	{
 		myTransform = transform;

@@ -25,7 +25,7 @@ public class Rocket : MonoBehaviour
 			if (myRigidbody) 
 			{
 				// Upward force scaled by frame time; past y = 100 the rocket is disabled.
-				myRigidbody.AddForce (new Vector3 (0, 1, 0) * Time.deltaTime * 1000);
+				myRigidbody.AddForce (Vector3.up * Time.deltaTime * 1000);
 
 				if (myTransform.position.y > 100)
 				{

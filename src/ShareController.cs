@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class ShareController : MonoBehaviour 
 {
-	public ShareController()
-	{
-	}
-	
 	/// <summary>
 	/// Native function linked into the iOS build; ShowView calls it only on iPhone.
 	/// </summary>
