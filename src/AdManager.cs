@@ -58,8 +58,8 @@ public static class AdManager
 		}
 	};
 	
-	// listener adds the reward
-	static HZIncentivizedAd.AdDisplayListener listener = delegate(string adState, string adTag) {
+	// incentivizedListener adds the reward
+	static HZIncentivizedAd.AdDisplayListener incentivizedListener = delegate(string adState, string adTag) {
 		if (adState.Equals("show"))
 		{
 		}
@@ -99,7 +99,7 @@ public static class AdManager
 #if !UNITY_EDITOR
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
 			HeyzapAds.start(heyzapPublisherId, HeyzapAds.FLAG_NO_OPTIONS);
-			HZIncentivizedAd.setDisplayListener(listener);
+			HZIncentivizedAd.setDisplayListener(incentivizedListener);
 			HZInterstitialAd.setDisplayListener(interstialListener);
 			
 		}

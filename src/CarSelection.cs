@@ -117,7 +117,7 @@ public class CarSelection : MonoBehaviour
 		canMove = false;
 		// This captures the index before the caller changes it, so the car that was just left is
 		// the one hidden when the tween ends.
-		int nextIndex = index;
+		int previousIndex = index;
 		
 		if (xPos < 0)
 		{
@@ -136,7 +136,7 @@ public class CarSelection : MonoBehaviour
 			{
 				car.DOLocalMoveX(car.transform.localPosition.x+xPos, 0.5f).OnComplete(() =>
                                                                                       {
-					MovementComplete(nextIndex);
+					MovementComplete(previousIndex);
 				});
 			} else
 				car.DOLocalMoveX(car.transform.localPosition.x+xPos, 0.5f);
@@ -145,12 +145,12 @@ public class CarSelection : MonoBehaviour
 		clickSource.Play();
 	}
 	
-	void MovementComplete(int ind)
+	void MovementComplete(int previousIndex)
 	{
 		// canMove blocks new swipes until the slide finishes, so cars never get mid-tween offsets.
 		canMove = true;
 		
-		cars.transform.GetChild(ind).gameObject.SetActive(false);
+		cars.transform.GetChild(previousIndex).gameObject.SetActive(false);
 	}
 	
 	void UpdatePurchaseUI()
@@ -195,18 +195,18 @@ public class CarSelection : MonoBehaviour
 			
 			if (unlockType != Controller.UnlockType.kCash && unlockType != Controller.UnlockType.kUnlocked)
 			{
-				float tt = total;
-				string xtra = "m";
+				float progress = total;
+				string unit = "m";
 				if (unlockType == Controller.UnlockType.kTotalDistance)
 				{
 					// Distance is stored in metres and shown in km; for example 12500 becomes 12.5
 					// against an unlock value in km.
-					tt /= 1000;
-					xtra = "km";
+					progress /= 1000;
+					unit = "km";
 				}
 				// The goal counts as reached only when the total is strictly above unlockValue; an
 				// exact match still shows progress.
-				if (tt > unlockVal)
+				if (progress > unlockVal)
 				{
 					show = false;
 					showBuy = false;
@@ -215,9 +215,9 @@ public class CarSelection : MonoBehaviour
 				{
 					if (unlockType == Controller.UnlockType.kTotalDistance)
 					{
-						txt += tt.ToString("F1") + "/" + unlockVal + " " + xtra;
+						txt += progress.ToString("F1") + "/" + unlockVal + " " + unit;
 					} else
-						txt +=(int)tt + "/" + unlockVal + " "+xtra;
+						txt +=(int)progress + "/" + unlockVal + " "+unit;
 					show = true;
 					showBuy = false;
 					showDrive = false;
@@ -368,9 +368,9 @@ public class CarSelection : MonoBehaviour
 		Controller.UnlockType unlockType = selected.unlockType;
 		int unlockVal = selected.unlockValue;
 		
-		int avlMoney = Controller.GetAvailableMoney();
+		int availableMoney = Controller.GetAvailableMoney();
 		// Having exactly the price is enough to buy the car.
-		if (avlMoney >= unlockVal)
+		if (availableMoney >= unlockVal)
 		{
 			Controller.DeductMoney(unlockVal);
 			// UnlockCar relies on Controller.carNumber, which already matches index.

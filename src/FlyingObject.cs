@@ -128,7 +128,7 @@ public class FlyingObject : MonoBehaviour {
         }
     }
 
-    public void Fly(FlyController pController)
+    public void Fly(FlyController controller)
     {
         if (!isFlying)
         {
@@ -141,7 +141,7 @@ public class FlyingObject : MonoBehaviour {
             // The first controller sticks; later Fly calls cannot reassign it.
             if (parentController == null)
             {
-                parentController = pController;
+                parentController = controller;
             }
 
             if (myRigidbody == null)

@@ -107,7 +107,7 @@ public class GameController : MonoBehaviour {
 	private AudioSource speedBonusSource;
 	private AudioSource doubleSpeedBonusSource;
 	private AudioSource bigJumpSource;
-	private AudioSource heliCopterSource;
+	private AudioSource helicopterHitSource;
 	private AudioSource victorySource;
 	private AudioSource objectiveCompleteSource;
 	
@@ -155,7 +155,7 @@ public class GameController : MonoBehaviour {
 		bigJumpSource = GetAudioSource(bigJumpClip, 1f);
 		speedBonusSource = GetAudioSource(speedBonusClip, 1f);
 		doubleSpeedBonusSource = GetAudioSource(doubleSpeedBonusClip, 1f);
-		heliCopterSource = GetAudioSource(helicopterHitClip, 1f);
+		helicopterHitSource = GetAudioSource(helicopterHitClip, 1f);
 		
 		victorySource = GetAudioSource(victoryClip, 1f);
 		objectiveCompleteSource = GetAudioSource(objectiveCompleteClip, 0.5f);
@@ -703,10 +703,10 @@ public class GameController : MonoBehaviour {
 			
 	}
 	
-	public void UpdateBonusCash(int val, string disc) {
+	public void UpdateBonusCash(int val, string desc) {
 		bonusCashLabel.text = "+$ " + val;
-		if (!disc.Equals(string.Empty)) {
-			bonusCashLabel.text += "\n" + disc;
+		if (!desc.Equals(string.Empty)) {
+			bonusCashLabel.text += "\n" + desc;
 		}
 		bonusCashLabel.gameObject.SetActive(true);
 		// Cancelling first restarts the 1 s hide timer when bonuses arrive close together.
@@ -722,7 +722,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void PlayHelicopterHitSound() {
-		heliCopterSource.Play();
+		helicopterHitSource.Play();
 	}
 	
 	public void ShowVehicleMessage(string msg) {

@@ -8,20 +8,20 @@ public class KTTraffic : MonoBehaviour {
 	
 	public Transform[] tires;
 	
-	private SWS.splineMove sMove;
+	private SWS.splineMove spline;
 	private Rigidbody myRigidbody;
 
 	private bool isHit;
 
 	// Use this for initialization
 	void Start () {
-		sMove = GetComponent<SWS.splineMove>();
+		spline = GetComponent<SWS.splineMove>();
 		myRigidbody = GetComponent<Rigidbody>();
 		// Kinematic while on the spline so physics does not fight the mover.
 		myRigidbody.isKinematic = true;
 		myRigidbody.mass = 0.1f;
 		isHit = false;
-		sMove.StartMove();
+		spline.StartMove();
 	}
 	
 	// Update is called once per frame
@@ -42,7 +42,7 @@ public class KTTraffic : MonoBehaviour {
 	void Collide() {
 		if (!isHit) {
 			isHit = true;
-			sMove.Pause(0f);	
+			spline.Pause(0f);	
 			myRigidbody.isKinematic = false;
 		}
 	}
@@ -60,7 +60,7 @@ public class KTTraffic : MonoBehaviour {
 	/// </summary>
 	public void GotInvisible() {
 		if (isHit) {
-			sMove.Resume();
+			spline.Resume();
 			isHit = false;
 			myRigidbody.isKinematic = true;
 

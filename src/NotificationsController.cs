@@ -53,7 +53,7 @@ public class NotificationsController : MonoBehaviour
 		{
 			long diffTime = currentTimeStamp - lastTimeStamp;
 			
-			bool yesSet = true;
+			bool hasReward = true;
 			int rewardToAdd = 0;
 			// Tiers are checked from longest down, so only the largest reached tier pays. A gap
 			// between hours24Time and hours48Time pays hours24Reward alone.
@@ -84,7 +84,7 @@ public class NotificationsController : MonoBehaviour
 			} 
 			else 
 			{
-				yesSet = false;
+				hasReward = false;
 			}
 			
 			// Gets 0 when the gap is below every tier.
@@ -92,7 +92,7 @@ public class NotificationsController : MonoBehaviour
 			
 			// The clock resets only after a payout, so short visits do not push the next reward
 			// further away.
-			if (yesSet) 
+			if (hasReward) 
 			{
 				UpdateTimeAndScheduleNotifications(currentTimeStamp);
 				if (GameObject.FindGameObjectWithTag("CarSelectionObj"))
